@@ -1,0 +1,137 @@
+using UnityEngine;
+using UnityEngine.SocialPlatforms.GameCenter;
+
+public class NewSwipeScript : MonoBehaviour
+{
+    private class GetCardinalDirections
+    {
+        public static readonly Vector2 Up = new Vector2(0, 1);
+        public static readonly Vector2 Down = new Vector2(0, -1);
+        public static readonly Vector2 Right = new Vector2(1, 0);
+        public static readonly Vector2 Left = new Vector2(-1, 0);
+
+        public static readonly Vector2 UpRight = new Vector2(1, 1);
+        public static readonly Vector2 UpLeft = new Vector2(-1, 1);
+        public static readonly Vector2 DownRight = new Vector2(1, -1);
+        public static readonly Vector2 DownLeft = new Vector2(-1, -1);
+    }
+
+    Vector2 _firstPressPos;
+    Vector2 _secondPressPos;
+    Vector2 _currentswipes;
+
+    public float MinswipesLength = 5f;
+
+    public static swipes swipesDirection;
+
+
+
+
+    void Update ()
+    {
+        Detectswipes ();
+    }
+
+    public void Detectswipes()
+    {
+
+        if (GameManager._instance._state == gameState.levelCompleted || GameManager._instance._state == gameState.levelFailed)
+            return;
+
+        if (Input.touches.Length > 0)
+        {
+            Touch t = Input.GetTouch (0);
+
+            if (t.phase == TouchPhase.Began)
+            {
+                _firstPressPos = new Vector2 (t.position.x, t.position.y);
+            }
+
+            if (t.phase == TouchPhase.Ended)
+                {
+                    _secondPressPos = new Vector2 (t.position.x, t.position.y);
+
+                    _currentswipes = new Vector3 (_secondPressPos.x - _firstPressPos.x, _secondPressPos.y - _firstPressPos.y);
+
+
+                    if (_currentswipes.magnitude < MinswipesLength)//Swipe length                   
+                    {
+                        if (t.position.x > Screen.width / 2)
+                        {
+                            swipesDirection = swipes.tapRight;
+
+                        }
+                        else
+                        {
+                            swipesDirection = swipes.tapLeft;
+                        }
+
+                    CharacterControl._instance.TakeInputSwipe(swipesDirection);
+
+
+                    return;
+                    }
+
+
+
+                    _currentswipes.Normalize ();
+
+
+                if (Vector2.Dot(_currentswipes, GetCardinalDirections.Up) > 0.5f) //up or right or left 
+                    {
+                        if (_currentswipes.x > 0.5)
+                        {
+                            CharacterControl._instance.upAlso = true;
+                            swipesDirection = swipes.right;
+
+                        }
+                        else if (_currentswipes.x < -0.5)
+                        {
+                            CharacterControl._instance.upAlso = true;
+                            swipesDirection = swipes.left;
+                        }
+                        else
+                        {
+                            swipesDirection = swipes.up;
+                        }
+
+                    CharacterControl._instance.TakeInputSwipe(swipesDirection);
+
+
+                    return;
+
+                   
+                    }
+
+
+                if (Vector2.Dot(_currentswipes, GetCardinalDirections.Down) > 0.25f)
+                    {
+                        swipesDirection = swipes.down; 
+                    CharacterControl._instance.TakeInputSwipe(swipesDirection);
+
+
+                    return;
+
+                    }
+                if (Vector2.Dot(_currentswipes, GetCardinalDirections.Left) > 0.25f)
+                    {
+                        swipesDirection = swipes.left; 
+                    CharacterControl._instance.TakeInputSwipe(swipesDirection);
+
+                    return;
+
+                    }
+                if (Vector2.Dot(_currentswipes, GetCardinalDirections.Right) > 0.25f)
+                    {
+                        swipesDirection = swipes.right; 
+                    CharacterControl._instance.TakeInputSwipe(swipesDirection);
+
+                    return;
+
+                    }
+                }
+                 
+        }
+    }
+
+}
