@@ -10,6 +10,7 @@ public enum playerprefsStrings
 	unlockedStrength,
 	unlockedTatoos,
 	totalScore,
+	BestScore,
 	currentSelectedJacket,
 	currentSelectedGlouse,
 	currentSelectedPower,

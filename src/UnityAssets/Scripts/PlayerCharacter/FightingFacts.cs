@@ -23,7 +23,7 @@ public class FightingFacts : MonoBehaviour {
     private void OnEnable()
     {
         MyGamePrefs.FactNo++;
-        MyFact.text = Facts[MyGamePrefs.FactNo];
+        MyFact.text = Facts[(MyGamePrefs.FactNo - 1) % Facts.Length];
         ShareReward = Rewards[Random.Range(0, Rewards.Length-1)];
         RewarsText.text = "Share and Get        " + ShareReward + "!";
         RewardCollectText.text = "Collect the Reward of\n" + ShareReward ;
