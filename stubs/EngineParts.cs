@@ -37,11 +37,12 @@ namespace UnityEngine
 		public float mass = 1;
 		public bool useGravity = true;
 		public Vector3 velocity;
+		public Vector3 centerOfMass;
 
-		// One physics step (0.02 s) of the force, falling off with distance.
+		// One physics step (0.02 s) of the force on the centre of mass, falling off with distance.
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
 		{
-			Vector3 d = transform.position - explosionPosition;
+			Vector3 d = transform.TransformPoint(centerOfMass) - explosionPosition;
 			if (d.magnitude > explosionRadius) return;
 			velocity += d.normalized * explosionForce * (1 - d.magnitude / explosionRadius) / mass * 0.02f;
 		}
@@ -92,7 +93,7 @@ namespace UnityEngine
 				bool inside = true;
 				for (int i = 0; i < 3; i++)
 				{
-					inside &= start[i] > min[i] && start[i] < max[i];
+					inside &= start[i] >= min[i] && start[i] <= max[i];
 					if (Math.Abs(d[i]) < 1e-6f)
 					{
 						if (start[i] < min[i] || start[i] > max[i]) exit = -1;
