@@ -152,6 +152,7 @@ public class GameManager : MonoBehaviour
 		int totalScore = PlayerPrefs.GetInt (playerprefsStrings.totalScore.ToString ());
 		totalScore += currentScore + reward;
 		PlayerPrefs.SetInt (playerprefsStrings.totalScore.ToString (), totalScore);
+		StaticVariables.totalScore = totalScore;
 		//BestScore
 		if (PlayerPrefs.GetInt (playerprefsStrings.BestScore.ToString ()) < PlayerPrefs.GetInt (playerprefsStrings.totalScore.ToString ())) {
 			PlayerPrefs.SetInt (playerprefsStrings.BestScore.ToString (), totalScore);
@@ -245,7 +246,7 @@ public class GameManager : MonoBehaviour
 
 	void Shareopen ()
 	{
-        
+		FBMainMenu.Instance.ShareLevelComplete ();
 	}
 
 	public void CheckRate ()
@@ -337,6 +338,7 @@ public class GameManager : MonoBehaviour
 
 	void ShowUnlockAllPopUp ()
 	{
+		NativePopUp.myScript.UnLockAllLevels ();
 	}
 
 	void Update ()
