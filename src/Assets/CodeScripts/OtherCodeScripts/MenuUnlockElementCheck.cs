@@ -132,6 +132,7 @@ public class MenuUnlockElementCheck : MonoBehaviour
                 StaticVariables.unlockedJackets = new string(unlockArray);
                 PlayerPrefs.SetString(playerprefsStrings.unlockedJackets.ToString(), StaticVariables.unlockedJackets);
                 StaticVariables.currentJacket = 1;
+                PlayerPrefs.SetInt(playerprefsStrings.currentSelectedJacket.ToString(), 1);
 
                 SetEquipButton ();
 
