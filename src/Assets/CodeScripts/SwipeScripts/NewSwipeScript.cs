@@ -96,6 +96,7 @@ public class NewSwipeScript : MonoBehaviour
                         }
 
                     CharacterControl._instance.TakeInputSwipe(swipesDirection);
+                    CharacterControl._instance.upAlso = false;
 
 
                     return;
