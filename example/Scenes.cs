@@ -171,6 +171,8 @@ public static class Scenes
 		menu.Text_InApBtn = new[] { "Coins1000", "Coins5000" }.Select(n => Label(n, store.gameObject, "")).ToArray();
 		foreach (Text t in menu.Text_InApBtn)
 		{
+			((RectTransform)t.transform).pivot = new Vector2(1, 0.5f);
+			t.transform.localPosition = new Vector3(640, 0, 0);
 			ButtonMovement slide = t.gameObject.AddComponent<ButtonMovement>();
 			slide.xDir = slide.fromLeft = true;
 			slide.time = 0.5f;
@@ -425,6 +427,7 @@ public static class Scenes
 		root.tag = game != null ? "Player" : "Untagged";
 		root.AddComponent<CharacterController>().center = new Vector3(0, 1, 0);
 		Animator animator = root.AddComponent<Animator>();
+		animator.AddAttack("Hit");
 		animator.AddEvent("Hit", "OnPunch", 0.1f);
 		animator.AddEvent("Crouch", "OnColliderOff", 0);
 		animator.AddEvent("Crouch", "OnColliderOn", 0.6f);
@@ -466,7 +469,7 @@ public static class Scenes
 		GameObject root = Go(name);
 		root.tag = "Enemy";
 		root.AddComponent<CharacterController>().center = new Vector3(0, 1, 0);
-		root.AddComponent<Animator>();
+		root.AddComponent<Animator>().AddAttack("Hit");
 		EnemyCharacter enemy = root.AddComponent<EnemyCharacter>();
 		enemy.minDistancePlayer = 1.4f;
 		enemy.speed = 3;

@@ -83,6 +83,7 @@ public class NativePopUp : MonoBehaviour
 {
 	public static NativePopUp myScript;
 	public int rateShown;
+	public int unlockAllOffered;
 
 	void Awake()
 	{
@@ -98,6 +99,7 @@ public class NativePopUp : MonoBehaviour
 
 	public void UnLockAllLevels()
 	{
+		unlockAllOffered++;
 		Debug.Log("Unlock all levels: not purchased");
 	}
 }

@@ -57,7 +57,7 @@ namespace UnityEngine
 	}
 
 	// Colliders are boxes in world space (their rotation left out). A trigger collider under an Animator
-	// is a limb: it only reaches out for a swing after each SetTrigger, then it is back.
+	// is a limb: it only reaches out for a swing after each attack trigger, then it is back.
 	public static class Physics
 	{
 		const float Swing = 0.5f;
@@ -150,14 +150,16 @@ namespace UnityEngine
 	}
 
 	// Parameters are kept and readable; the host attaches clip events (a method sent after a delay)
-	// to a trigger, or to the Animator's start with a null trigger.
+	// to a trigger, or to the Animator's start with a null trigger, and names the attack triggers.
 	public class Animator : Behaviour
 	{
 		Dictionary<string, object> values = new Dictionary<string, object>();
 		readonly List<(string trigger, string method, float delay)> clipEvents = new List<(string, string, float)>();
+		readonly List<string> attacks = new List<string>();
 		internal float lastTrigger = -1000;
 
 		public void AddEvent(string trigger, string method, float delay) => clipEvents.Add((trigger, method, delay));
+		public void AddAttack(string trigger) => attacks.Add(trigger);
 
 		void Play(string trigger)
 		{
@@ -172,7 +174,7 @@ namespace UnityEngine
 		public void SetTrigger(string name)
 		{
 			values[name] = true;
-			lastTrigger = Time.time;
+			if (attacks.Contains(name)) lastTrigger = Time.time;
 			Play(name);
 		}
 		public void SetBool(string name, bool value) => values[name] = value;
