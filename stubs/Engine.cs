@@ -25,18 +25,13 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Object x ? this == x : o == null && !this;
 		public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
-		public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-			Instantiate(original, t => { t.position = position; t.rotation = rotation; });
-
-		static T Instantiate<T>(T original, Action<Transform> place) where T : Object
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			if (original is Material m) return (T)(Object)m.Copy();
 			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
 			GameObject copy = Engine.Clone(source);
 			copy.name = source.name + "(Clone)";
-			place?.Invoke(copy.transform);
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			if (Engine.building == null) Engine.WakeTree(copy);
 			return original is Component c ? (T)(Object)copy.components[source.components.IndexOf(c)] : (T)(Object)copy;
 		}
@@ -218,8 +213,6 @@ namespace UnityEngine
 
 		public Transform parent { get => parentTransform; set => SetParent(value, true); }
 		public Transform root => parentTransform == null ? this : parentTransform.root;
-		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
 
 		public void SetParent(Transform newParent, bool worldPositionStays = true)
 		{
@@ -258,7 +251,6 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 up => rotation * Vector3.up;
-		public Vector3 forward => rotation * Vector3.forward;
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
 		public Vector3 InverseTransformPoint(Vector3 p) => Divide(Quaternion.Inverse(rotation) * (p - position), lossyScale);

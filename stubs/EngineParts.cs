@@ -207,7 +207,7 @@ namespace UnityEngine
 		public Material sharedMaterial;
 		Material instance;
 		// As in Unity, the first read makes this renderer's own copy of its material.
-		public Material material { get => instance = instance ?? (sharedMaterial ?? new Material()).Copy(); set => instance = value; }
+		public Material material => instance = instance ?? (sharedMaterial ?? new Material()).Copy();
 		internal override void AfterClone() => instance = null;
 	}
 
