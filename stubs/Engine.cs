@@ -121,6 +121,7 @@ namespace UnityEngine
 		}
 		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 
+		internal object Copy() => MemberwiseClone();
 		internal virtual void AfterClone() { }
 	}
 
@@ -567,7 +568,7 @@ namespace UnityEngine
 			((RectTransform)t).sizeDelta = ((RectTransform)s).sizeDelta;
 			foreach (Component c in source.components.Skip(1))
 			{
-				Component k = (Component)c.MemberwiseCloneComponent();
+				Component k = (Component)c.Copy();
 				k.gameObject = go;
 				k.AfterClone();
 				go.components.Add(k);
@@ -589,11 +590,5 @@ namespace UnityEngine
 			}
 			return value;
 		}
-	}
-
-	static class CloneExtension
-	{
-		static readonly MethodInfo memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-		internal static object MemberwiseCloneComponent(this Component c) => memberwise.Invoke(c, null);
 	}
 }
