@@ -79,6 +79,10 @@ public static class Game
 		if (Pages.Contains("StoryPopUp")) Play("click Buttons.OnStoryNextClicked");
 	}
 
+	// From the main menu through the first theme's levels to the upgrades page.
+	public static void Upgrades() =>
+		Play("click Buttons.OnPlayClick\nwait 1\nclick Buttons.OnThemesBtn 0\nwait 1\nclick Buttons.OnUpgradePage\nwait 1");
+
 	// Punches right and left until the fight is over, then waits for its page.
 	public static void Win()
 	{

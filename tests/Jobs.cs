@@ -92,7 +92,7 @@ public class Jobs
 		Assert.Equal("MainMenuPage", Game.Pages);
 
 		// The store opened from the upgrades goes back to them.
-		Game.Play("click Buttons.OnPlayClick\nwait 1\nclick Buttons.OnThemesBtn 0\nwait 1\nclick Buttons.OnUpgradePage\nwait 1");
+		Game.Upgrades();
 		Game.Play("click Buttons.OnUpgradeSlection 4\nclick MenuUnlockElementCheck.OnUpgradeBuyButton\nwait 1");
 		Assert.Equal("StorePage", Game.Pages);
 		Game.Play("click Buttons.OnBackOfStore\nwait 1");
@@ -173,7 +173,7 @@ public class Jobs
 		Game.Menu(Game.Player(levels: 2, coins: 3000, extra: "s\tunlockedGlouses\t11110\n"));
 		MenuManager menu = MenuManager._instance;
 		MenuUnlockElementCheck shop = menu._menuUnlock;
-		Game.Play("click Buttons.OnPlayClick\nwait 1\nclick Buttons.OnThemesBtn 0\nwait 1\nclick Buttons.OnUpgradePage\nwait 1");
+		Game.Upgrades();
 		Assert.Equal("UpgradesPage", Game.Pages);
 
 		Game.Play("click Buttons.OnUpgradeSlection 1");
@@ -433,7 +433,8 @@ public class Jobs
 		Game.Menu(Game.Player(levels: 2));
 		Game.Play("click Buttons.viewandearn");
 		Assert.Equal(100, Game.Coins);
-		Game.Play("click Buttons.OnPlayClick\nwait 1\nclick Buttons.OnThemesBtn 0\nwait 1\nclick Buttons.OnUpgradePage\nwait 1\nclick Buttons.OnUpgradeSlection 2");
+		Game.Upgrades();
+		Game.Play("click Buttons.OnUpgradeSlection 2");
 		for (int left = 4; left >= 0; left--)
 		{
 			Assert.NotNull(Game.Find("WatchToUnlock"));
@@ -532,7 +533,8 @@ public class Jobs
 		Game.Play("wait 1");
 		Assert.Contains("StorePage", Game.Pages);
 		float to = Game.Find("Coins1000").transform.localPosition.x;
-		Game.Play("click Buttons.StoreHomeClcik\nwait 1\nclick Buttons.OnPlayClick\nwait 1\nclick Buttons.OnThemesBtn 0\nwait 1\nclick Buttons.OnUpgradePage\nwait 1");
+		Game.Play("click Buttons.StoreHomeClcik\nwait 1");
+		Game.Upgrades();
 		Game.Play("click SetValue.SetValueTo 0.5");
 		Assert.Equal(0.5f, Game.Find("StrengthKnob").transform.localPosition.x);
 

@@ -62,7 +62,7 @@ public class Rules
 	public void BuyingWithTooFewCoins()
 	{
 		Game.Menu(Game.Player(levels: 2, coins: 100));
-		Game.Play("click Buttons.OnPlayClick\nwait 1\nclick Buttons.OnThemesBtn 0\nwait 1\nclick Buttons.OnUpgradePage\nwait 1");
+		Game.Upgrades();
 		foreach ((string kind, string owned) in new[] { ("OnGlouseSelection", "unlockedGlouses"), ("OnJacketSelction", "unlockedJackets"),
 			("OnStrengthSelection", "unlockedStrength"), ("OnTatooSelection", "unlockedTatoos") })
 		{
