@@ -489,7 +489,7 @@ public class Jobs
 	[Fact]
 	public void J17_Multiplayer()
 	{
-		Game.Menu(Game.Player());
+		Game.Menu(Game.Player(extra: "s\ttutoComplete\tfalse\n"));  // the tutorial not done yet: no tutorial here
 		Game.Play("click Buttons.OnMultiPLayerClick\nwait 1");
 		Assert.Equal("MultiPlayer", Application.loadedLevelName);
 		if (Game.Pages.Contains("StoryPopUp")) Game.Play("click Buttons.OnStoryNextClicked");

@@ -222,7 +222,8 @@ public class CharacterControl : MonoBehaviour
             return;
         }
 
-        if (StaticVariables.tutoShown == "false" && TutorialManager.tutoDone == true )
+        bool tutoHere = StaticVariables.tutoShown == "false" && GameManager._instance._tutoManager;
+        if (tutoHere && TutorialManager.tutoDone == true )
         {
             return;
         }
@@ -238,7 +239,7 @@ public class CharacterControl : MonoBehaviour
         
 			case swipes.left:
 			{
-                if (StaticVariables.tutoShown == "false")
+                if (tutoHere)
                 {
                     if (GameManager._instance._tutoManager._direction == direcctionForTuto.left)
                     {
@@ -304,7 +305,7 @@ public class CharacterControl : MonoBehaviour
         
 			case swipes.right:
 			{
-                if (StaticVariables.tutoShown == "false")
+                if (tutoHere)
                 {
                     if (GameManager._instance._tutoManager._direction == direcctionForTuto.right)
                     {
@@ -370,7 +371,7 @@ public class CharacterControl : MonoBehaviour
         
 			case swipes.tapLeft:
 			{
-                if (StaticVariables.tutoShown == "false")
+                if (tutoHere)
                 {
                     if (GameManager._instance._tutoManager._direction == direcctionForTuto.tapLeft)
                     {
@@ -421,7 +422,7 @@ public class CharacterControl : MonoBehaviour
 			case swipes.tapRight:
 			{
                 transform.rotation = Quaternion.Euler(new Vector3(0, 90, 0));
-                if (StaticVariables.tutoShown == "false")
+                if (tutoHere)
                 {
                     if (GameManager._instance._tutoManager._direction == direcctionForTuto.tapRight)
                     {
@@ -472,7 +473,7 @@ public class CharacterControl : MonoBehaviour
         
 			case swipes.up:
 			{
-                if (StaticVariables.tutoShown == "false")
+                if (tutoHere)
                 {
                     if (GameManager._instance._tutoManager._direction == direcctionForTuto.up)
                     {
