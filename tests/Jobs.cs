@@ -101,6 +101,8 @@ public class Jobs
 		Assert.Equal("MainMenuPage", Game.Pages);
 		Game.Play("click MenuManager.OnBackButton\nwait 1");
 		Assert.Equal("ExitPopUp", Game.Pages);
+		Game.Play("click Buttons.OnCloseExitPopUp\nwait 1");
+		Assert.Equal("MainMenuPage", Game.Pages);
 		Assert.Equal(0, Engine.Errors);
 	}
 

@@ -440,6 +440,16 @@ public class Buttons : MonoBehaviour
 
     public void OnCloseExitPopUp()
     {
+        if (MenuManager._instance != null)
+        {
+            MenuManager._instance.exitPopUp.SetActive(false);
+            MenuManager._instance.menuPage.gameObject.SetActive(true);
+            MenuManager._instance.menuPage.PlayAnimations(false);
+        }
+        else
+        {
+            GameManager._instance._uiManager.exitUi.SetActive(false);
+        }
         Time.timeScale = 1.0f;
     }
 
