@@ -224,8 +224,10 @@ public class Jobs
 		Assert.Equal(2, PlayerPrefs.GetInt("DailyBonusDaysCount"));
 		Game.Play("click DailyBonusUIHandler.Claim 3");
 		Assert.Equal(0, Game.Coins);
+		Assert.Equal("DailyBonusPopUp", Game.Pages);
 		Game.Play("click DailyBonusUIHandler.Claim 2\nclick DailyBonusUIHandler.Claim 2\nwait 8");
 		Assert.Equal(250, Game.Coins);
+		Assert.DoesNotContain("DailyBonusPopUp", Game.Pages);
 		Assert.Equal("250", Game.Text("Coins"));
 
 		// Later that day: nothing more to claim.
@@ -520,7 +522,7 @@ public class Jobs
 		Image Look(string name) => Game.Find("Daily" + name).GetComponent<Image>();
 		string Shown() => $"{Look("left").transform.localPosition.x} {Look("alphaFade").color.a} {Look("scale").transform.localScale.x} {Look("clockRadius").fillAmount}";
 		Assert.Equal("-400 0 0 0", Shown());
-		Game.Play("click DailyBonusUIHandler.Claim 1\nwait 0.7");
+		Game.Play("click DailyBonusUIHandler.Claim 2\nwait 0.7");  // not today's: the game runs on, the pop-up stays
 		Assert.Equal("0 1 1 1", Shown());
 		foreach (MoveUiBaseCanvas m in motion) m.Reverse();
 		Game.Play("wait 0.7");

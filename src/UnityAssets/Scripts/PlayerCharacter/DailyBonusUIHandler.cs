@@ -126,6 +126,7 @@ public class DailyBonusUIHandler : MonoBehaviour {
             default:
                 break;
         } 
+        if (mi_claimed == 1) DailyBonusObj.SetActive(false);
        
     }	
 
