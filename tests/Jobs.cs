@@ -72,6 +72,8 @@ public class Jobs
 	{
 		Game.Menu(Game.Player(coins: 100));
 		MenuManager menu = MenuManager._instance;
+		Assert.Equal(1, menu.menuPage.title.color.a);
+		Assert.Equal(1, menu.menuPage.titleBG.fillAmount);
 		Game.Play("click Buttons.OnSettingsClick\nwait 1\nclick Buttons.OnCreditsClick\nwait 0.6");
 		Assert.Equal("SettingsPage", Game.Pages);
 		Assert.Equal(1, menu.CreditText.color.a);

@@ -218,10 +218,12 @@ public class ForMenuAnimations : MonoBehaviour
     }
     void ChangeAlphaVal1(float Val)
     {
+        title.color = new Color(title.color.r, title.color.g, title.color.b, Val);
     }
 
     void FillAmount(float Val)
     {
+        if (titleBG != null) titleBG.fillAmount = Val;
     }
 
     public void OnMenuPageCall()
