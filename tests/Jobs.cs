@@ -101,6 +101,12 @@ public class Jobs
 		Assert.Equal("UpgradesPage", Game.Pages);
 		Game.Play("click MenuManager.OnBackButton\nwait 1");
 		Assert.Equal("MainMenuPage", Game.Pages);
+		// Left with the back key, it no longer sends the next store from the main page to the upgrades.
+		Game.Upgrades();
+		Game.Play("click Buttons.OnUpgradeSlection 4\nclick MenuUnlockElementCheck.OnUpgradeBuyButton\nwait 1\nclick MenuManager.OnBackButton\nwait 1");
+		Assert.Equal("MainMenuPage", Game.Pages);
+		Game.Play("click Buttons.StoreClcik\nwait 1\nclick Buttons.OnBackOfStore\nwait 1");
+		Assert.Equal("MainMenuPage", Game.Pages);
 		Game.Play("click MenuManager.OnBackButton\nwait 1");
 		Assert.Equal("ExitPopUp", Game.Pages);
 		Game.Play("click Buttons.OnCloseExitPopUp\nwait 1");

@@ -443,6 +443,7 @@ public class MenuManager : MonoBehaviour
 		menuPage.gameObject.SetActive(true);
 		menuPage.PlayAnimations(false);
 		target = defaultTarget;
+		onfromUpgradePage = false;
 	}
 
 	
