@@ -171,7 +171,6 @@ public static class Scenes
 		menu.Text_InApBtn = new[] { "Coins1000", "Coins5000" }.Select(n => Label(n, store.gameObject, "")).ToArray();
 		foreach (Text t in menu.Text_InApBtn)
 		{
-			((RectTransform)t.transform).pivot = new Vector2(1, 0.5f);
 			t.transform.localPosition = new Vector3(640, 0, 0);
 			ButtonMovement slide = t.gameObject.AddComponent<ButtonMovement>();
 			slide.xDir = slide.fromLeft = true;

@@ -38,7 +38,6 @@ public class ButtonMovement : MonoBehaviour
 				newVal.y += Screen.height / 2;
 			}
 		}
-		_thisRECT.anchoredPosition = newVal;
 
 		//Destination
 
@@ -54,6 +53,7 @@ public class ButtonMovement : MonoBehaviour
 		} else {
 			yval = _thisRECT.anchoredPosition.y;
 		}
+		_thisRECT.anchoredPosition = newVal;
 		iTween.MoveTo (gameObject, iTween.Hash ("x", xval, "y", yval, "easetype", _easeType, "delay", delay, "time", time, "islocal", true));
 
 	}
