@@ -464,11 +464,14 @@ public class Jobs
 	[Fact]
 	public void J16_Facebook()
 	{
-		Game.Menu(Game.Player(levels: 2));
+		Game.Menu(Game.Player(levels: 2, extra: "s\tunlockedTatoos\t01000\n"));
 		Assert.Equal("Connect", Game.Text("FacebookButton"));
 		Game.Play("click FBLoginButton.OnMouseDown\nwait 1");
 		Assert.Equal("Disconnect", Game.Text("FacebookButton"));
 		Assert.Equal("11000", PlayerPrefs.GetString("unlockedJackets"));
+		Assert.Equal(5, PlayerPrefs.GetInt("currentSelectedTatoo"));  // the upgrades page's item is left as it was
+		Assert.Equal("Jacket2", MenuUnlockElementCheck.myScript.jacketTarget.mainTexture.name);
+		Assert.True(MenuUnlockElementCheck.myScript.jacket.activeInHierarchy);
 		Game.Play("wait 1");
 		Assert.Contains("FreeCoinsSharePopUp", Game.Pages);
 		Game.Play("click FBLoginButton.OnMouseDown\nwait 1");

@@ -134,7 +134,7 @@ public class MenuUnlockElementCheck : MonoBehaviour
                 StaticVariables.currentJacket = 1;
                 PlayerPrefs.SetInt(playerprefsStrings.currentSelectedJacket.ToString(), 1);
 
-                SetEquipButton ();
+                SetCurrentCharacterUpgrades ();
 
                 CheckUpdatesForCharacter();
 
@@ -163,11 +163,11 @@ public class MenuUnlockElementCheck : MonoBehaviour
         Debug.Log("CheckShareDone" + GameConfigs2015.Coins_share);
         if (FBMainMenu.Is_Shared)
         { }
-        if (GameConfigs2015.Coins_share > 0)
+        if (FBMainMenu.Is_Shared && GameConfigs2015.Coins_share > 0)
         {
             PlayerPrefs.SetInt(
                 playerprefsStrings.totalScore.ToString(),
-                PlayerPrefs.GetInt(playerprefsStrings.totalScore.ToString()) + GameConfigs2015.Coins_share);
+                StaticVariables.totalScore = PlayerPrefs.GetInt(playerprefsStrings.totalScore.ToString()) + GameConfigs2015.Coins_share);
         }
     }
 	// Update is called once per frame
