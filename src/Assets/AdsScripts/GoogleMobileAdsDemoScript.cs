@@ -43,6 +43,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		else
 		{
 			print("Reward based video ad is not ready yet");
+			RequestRewardBasedVideo();
 		}
 	}
 
