@@ -530,7 +530,7 @@ public class CharacterControl : MonoBehaviour
             hitval = val;
         }
         playerhealthVal -= hitval;
-        GameManager._instance._uiManager.playerHealth.fillAmount = (float)( playerhealthVal / 100.0f);
+        GameManager._instance._uiManager.playerHealth.fillAmount = playerhealthVal / 100.0f;
         print(playerhealthVal + "playerhealthVal");
         if (playerhealthVal <= 15.0f)
         {

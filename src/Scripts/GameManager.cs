@@ -78,7 +78,7 @@ public class GameManager : MonoBehaviour
 		//Re-intislize veriables
 		_state = gameState.playing;
 		currentHits = 0;
-		_uiManager = (UiManager)GetComponent<UiManager> ();
+		_uiManager = GetComponent<UiManager> ();
 	
 
 
@@ -347,7 +347,7 @@ public class GameManager : MonoBehaviour
 			gameTime = Time.time - startTimeofGame;
 		}
 		if (currentHits != 0) {
-			val = (float)currentHits / (float)targetHits;
+			val = (float)currentHits / targetHits;
 			_uiManager.scoreBarDown.fillAmount = val;
 
 			if (val > 0.2f) {

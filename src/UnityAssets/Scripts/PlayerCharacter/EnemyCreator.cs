@@ -19,20 +19,20 @@ public class EnemyCreator : MonoBehaviour {
             if (fromRight)
                 _ob = Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],
                     chPos + new Vector3(6 , -y, z),
-                Quaternion.identity) as GameObject;
+                Quaternion.identity);
             else
                 _ob = Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],
                    chPos - new Vector3(6, y, z),
-                   Quaternion.identity) as GameObject;
+                   Quaternion.identity);
         }
         else if (fromRight)
             _ob = Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],
                     chPos + new Vector3(3, -y, z),
-                Quaternion.identity) as GameObject;
+                Quaternion.identity);
         else
             _ob = Instantiate(EnemyManager._instance._enemisPrefab[(int)_type],
                chPos - new Vector3(6, y, z),
-               Quaternion.identity) as GameObject;
+               Quaternion.identity);
         EnemyCharacter _com = _ob.GetComponent<EnemyCharacter>();
         EnemyManager.demoCount += 0.5f;
         _com.strength = hitPower;
