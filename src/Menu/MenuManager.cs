@@ -316,8 +316,7 @@ public class MenuManager : MonoBehaviour
 		enemy.SetTrigger("Dead");
 		target = defaultTarget;
 		followSpeed = 0.5f;
-		string temp = PlayerPrefs.GetString("IntroTextShown");
-		if(temp!="true"){
+		if(PlayerPrefs.GetString("IntroTextShown")!="true"){
 			Invoke("AfterDelay",1.8f);
 		}else{
 			OnStoryNextClick();

@@ -46,12 +46,10 @@ public class CameraEffect : MonoBehaviour
     {
         rotateYVal = Mathf.PingPong(Time.time, 4.0f);
         camDistanceVal = Mathf.SmoothDamp(camDistanceVal, 0.0f, ref valVelocity, 0.6f);
-        float currentRotationAngle = distance;
-        float currentHeight = 0.0f;
         if (speedOfCamMovement < 1)
             speedOfCamMovement += Time.deltaTime * 0.5f;
         Vector3 pos = target.position;
-        pos += Quaternion.Euler(0, currentHeight, rotZVal) * new Vector3(0, yOffset, -currentRotationAngle);
+        pos += Quaternion.Euler(0, 0, rotZVal) * new Vector3(0, yOffset, -distance);
         transform.position = Vector3.Lerp(transform.position, pos, Time.deltaTime * speedOfCamMovement);
         transform.LookAt(target.position + new Vector3(0, lookOffset, 0.0f));
 

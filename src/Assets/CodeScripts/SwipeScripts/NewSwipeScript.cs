@@ -44,14 +44,14 @@ public class NewSwipeScript : MonoBehaviour
 
             if (t.phase == TouchPhase.Began)
             {
-                _firstPressPos = new Vector2 (t.position.x, t.position.y);
+                _firstPressPos = t.position;
             }
 
             if (t.phase == TouchPhase.Ended)
                 {
-                    _secondPressPos = new Vector2 (t.position.x, t.position.y);
+                    _secondPressPos = t.position;
 
-                    _currentswipes = new Vector3 (_secondPressPos.x - _firstPressPos.x, _secondPressPos.y - _firstPressPos.y);
+                    _currentswipes = _secondPressPos - _firstPressPos;
 
 
                     if (_currentswipes.magnitude < MinswipesLength)//Swipe length                   
