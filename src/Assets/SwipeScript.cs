@@ -42,7 +42,7 @@ public class SwipeScript : MonoBehaviour {
 						float gestureTime = Time.time - fingerStartTime;
 						float gestureDist = (touch.position - fingerStartPos).magnitude;
 
-						if (gestureDist > minSwipeDist && isSwipe && gestureTime < maxSwipeTime && gestureDist > minSwipeDist)
+						if (gestureDist > minSwipeDist && isSwipe && gestureTime < maxSwipeTime)
 						{
 							Vector2 direction = touch.position - fingerStartPos;
 							Vector2 swipeType = Vector2.zero;

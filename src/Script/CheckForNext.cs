@@ -35,7 +35,7 @@ public class CheckForNext : MonoBehaviour
             {
                 Is_FactShow = true;
                 Is_CameFromFactShare = true;
-                TimerScript.myScript.TimerTimeInSec = 0;;
+                TimerScript.myScript.TimerTimeInSec = 0;
                 print("True Here");
                 PlayerPrefs.SetString("ShareFactFirst","true");
             }
@@ -46,7 +46,7 @@ public class CheckForNext : MonoBehaviour
                     Is_FactShow = true;
                     Is_CameFromFactShare = true;
 
-                    TimerScript.myScript.TimerTimeInSec = 0;;
+                    TimerScript.myScript.TimerTimeInSec = 0;
                     print("True Here");
                 }    
             }
@@ -58,7 +58,7 @@ public class CheckForNext : MonoBehaviour
                 Is_FactShow = true;
                 Is_CameFromFactShare = true;
 
-                TimerScript.myScript.TimerTimeInSec = 0;;
+                TimerScript.myScript.TimerTimeInSec = 0;
                 print("True Here");
 
             }

@@ -161,8 +161,6 @@ public class MenuUnlockElementCheck : MonoBehaviour
     public void CheckShareDone()
     {
         Debug.Log("CheckShareDone" + GameConfigs2015.Coins_share);
-        if (FBMainMenu.Is_Shared)
-        { }
         if (FBMainMenu.Is_Shared && GameConfigs2015.Coins_share > 0)
         {
             PlayerPrefs.SetInt(
@@ -262,7 +260,7 @@ public class MenuUnlockElementCheck : MonoBehaviour
             case upgradePageList.tattoos:
 
 
-                print("selectedItem" + StaticVariables.unlockedtattoos.ToCharArray()[selectedItem]);
+                print("selectedItem" + StaticVariables.unlockedtattoos[selectedItem]);
                 print("selectedItemsss" + StaticVariables.unlockedtattoos[selectedItem].GetType());
                 if (selectedItem == 2 && StaticVariables.unlockedtattoos[selectedItem] == '0')
                 {
@@ -487,7 +485,7 @@ public class MenuUnlockElementCheck : MonoBehaviour
         switch (MenuManager._instance._currentUpgradePage)
         {
             case upgradePageList.glouses:
-                if (StaticVariables.unlockedGloues.ToCharArray()[selectedItem] != '0')
+                if (StaticVariables.unlockedGloues[selectedItem] != '0')
                 {
                     glouseTarget.mainTexture = glousesTextures[selectedItem];
 
@@ -509,7 +507,7 @@ public class MenuUnlockElementCheck : MonoBehaviour
                 break;
             case upgradePageList.jackets:
 
-                if (StaticVariables.unlockedJackets.ToCharArray()[selectedItem] != '0')
+                if (StaticVariables.unlockedJackets[selectedItem] != '0')
                 {
 
                     jacketTarget.mainTexture = jacketsTextures[selectedItem];
@@ -538,7 +536,7 @@ public class MenuUnlockElementCheck : MonoBehaviour
                 break;
             case upgradePageList.tattoos:
 
-                if (StaticVariables.unlockedtattoos.ToCharArray()[selectedItem] != '0')
+                if (StaticVariables.unlockedtattoos[selectedItem] != '0')
                 {
 
                     tatooTarget.mainTexture = tatooTextures[selectedItem];
