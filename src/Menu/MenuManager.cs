@@ -574,7 +574,7 @@ public class MenuManager : MonoBehaviour
 			OnStoreHomeClick();
 	}
 	public void OnJacketSelection(){
-		if(_currentUpgradePage == 0)
+		if(_currentUpgradePage == upgradePageList.jackets)
 			return;
 		for(int i = 0; i < 5 ; i++){
 			upgradeElements[i].gameObject.transform.localScale = Vector3.zero;
