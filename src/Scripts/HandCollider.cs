@@ -5,7 +5,7 @@ public class HandCollider : MonoBehaviour
 
 	public bool enemy;
 	public bool leg;
-	CharacterControl _instance;
+	CharacterControl _character;
 	public EnemyCharacter _enemyChar;
 	bool gotHit;
 	public static bool specialHit;
@@ -15,7 +15,7 @@ public class HandCollider : MonoBehaviour
 	{
 		//Getting reference for the code
 		if (!enemy) {
-			_instance = transform.GetComponentInParent<CharacterControl> ();
+			_character = transform.GetComponentInParent<CharacterControl> ();
 		} else {
 			_enemyChar = transform.GetComponentInParent<EnemyCharacter> ();
 
@@ -63,7 +63,7 @@ public class HandCollider : MonoBehaviour
 					//Update Veriables
 					GameManager._instance.currentHits++;
 					GameManager._instance.IncreaseScore (leg);
-					_obj.GetComponent<EnemyCharacter> ().GotHit (_instance.selectedKick, _instance.damage);
+					_obj.GetComponent<EnemyCharacter> ().GotHit (_character.selectedKick, _character.damage);
 				}
 			} else {
 				if (!gotHit && _obj.tag != gameObject.transform.root.tag) {
@@ -88,9 +88,9 @@ public class HandCollider : MonoBehaviour
 		} else {
 			if (_obj.transform != transform.root.transform) {
 				if (_obj.name.Contains ("Player")) {
-					_instance.GotHitMultiPlayer (true);
+					_character.GotHitMultiPlayer (true);
 				} else {
-					_instance.GotHitMultiPlayer (false);
+					_character.GotHitMultiPlayer (false);
 				}
 
 			}
