@@ -41,14 +41,14 @@ public class ButtonMovement : MonoBehaviour
 
 		//Destination
 
-		Vector2 destVal = _thisRECT.pivot;
+		Vector2 pivot = _thisRECT.pivot;
 
-		if (destVal.x == 1) {
+		if (pivot.x == 1) {
 			xval = Screen.width / 2;
 		} else {
 			xval = _thisRECT.anchoredPosition.x;
 		}
-		if (destVal.y == 1) {
+		if (pivot.y == 1) {
 			yval = Screen.height / 2;
 		} else {
 			yval = _thisRECT.anchoredPosition.y;
