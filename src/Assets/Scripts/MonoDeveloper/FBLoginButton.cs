@@ -42,14 +42,14 @@ public class FBLoginButton : MonoBehaviour
             PlusButtonsAPIExample.mee.HideButtons();
 	}
 	
-    public void extClick(string aa="aa")
+    public void extClick(string shareType="aa")
     {
-        if (aa=="shareOnly")
+        if (shareType=="shareOnly")
         {
             IsShare = true;
             Invoke("AfterClick", 0.5f);
         }
-        if (aa == "FactShare")
+        if (shareType == "FactShare")
         {
             IsShare = true;
             Invoke("AfterClickForFactShare", 0.5f);
@@ -154,9 +154,9 @@ public class FBLoginButton : MonoBehaviour
         {
             if (StaticVariables.unlockedJackets[1] == '0')
             {
-                char[] abc = StaticVariables.unlockedJackets.ToCharArray();
-                abc[1] = '1';
-                StaticVariables.unlockedJackets = new string(abc);
+                char[] unlockArray = StaticVariables.unlockedJackets.ToCharArray();
+                unlockArray[1] = '1';
+                StaticVariables.unlockedJackets = new string(unlockArray);
                 PlayerPrefs.SetString(playerprefsStrings.unlockedJackets.ToString(), StaticVariables.unlockedJackets);
             }
 
