@@ -58,7 +58,7 @@ public class MoveUiBaseCanvas : MonoBehaviour
 
     private RectTransform _parent;
 
-    private Vector3 temp;
+    private Vector3 anchoredPos;
 
     private Image _img;
 
@@ -106,7 +106,7 @@ public class MoveUiBaseCanvas : MonoBehaviour
             yDir = false;
         }
 
-        temp = _thisTrans.anchoredPosition;
+        anchoredPos = _thisTrans.anchoredPosition;
 
         if (_thisTrans.pivot.x == 1)
         {
@@ -131,46 +131,46 @@ public class MoveUiBaseCanvas : MonoBehaviour
 
         if (leftAnchor)
         {
-            _valX = temp.x - xDividedValue / 2;
-            _revValX = temp.x + xDividedValue / 2;
+            _valX = anchoredPos.x - xDividedValue / 2;
+            _revValX = anchoredPos.x + xDividedValue / 2;
         }
         if (rightAnchor)
         {
-            _valX = xDividedValue / 2 - temp.x;
-            _revValX = xDividedValue / 2 + temp.x;
+            _valX = xDividedValue / 2 - anchoredPos.x;
+            _revValX = xDividedValue / 2 + anchoredPos.x;
         }
         if (downAnchor)
         {
-            _valY = temp.y - yDividedValue / 2;
-            _revValY = temp.y + yDividedValue / 2;
+            _valY = anchoredPos.y - yDividedValue / 2;
+            _revValY = anchoredPos.y + yDividedValue / 2;
         }
         if (upAnchor)
         {
-            _valY = temp.y + yDividedValue / 2;
-            _revValY = temp.y - yDividedValue / 2;
+            _valY = anchoredPos.y + yDividedValue / 2;
+            _revValY = anchoredPos.y - yDividedValue / 2;
         }
 
         if (effect == EffectType.left)
         {
-            temp.x = temp.x - addValue;
+            anchoredPos.x = anchoredPos.x - addValue;
 
         }
 
         if (effect == EffectType.right)
         {
-            temp.x = temp.x + addValue;
+            anchoredPos.x = anchoredPos.x + addValue;
             addValue = -addValue;
         }
 
         if (effect == EffectType.up)
         {
-            temp.y = temp.y + addValue;
+            anchoredPos.y = anchoredPos.y + addValue;
             addValue = -addValue;
         }
 
         if (effect == EffectType.down)
         {
-            temp.y = temp.y - addValue;
+            anchoredPos.y = anchoredPos.y - addValue;
 
         }
         if (effect == EffectType.alphaFade)
@@ -188,7 +188,7 @@ public class MoveUiBaseCanvas : MonoBehaviour
             _thisTrans.localScale = Vector3.zero;
         }
 
-        _thisTrans.anchoredPosition = temp;
+        _thisTrans.anchoredPosition = anchoredPos;
 
         if (directPlay)
         {
