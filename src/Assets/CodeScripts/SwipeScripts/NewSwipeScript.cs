@@ -18,21 +18,21 @@ public class NewSwipeScript : MonoBehaviour
 
     Vector2 _firstPressPos;
     Vector2 _secondPressPos;
-    Vector2 _currentswipes;
+    Vector2 _currentSwipe;
 
     public float MinswipesLength = 5f;
 
-    public static swipes swipesDirection;
+    public static swipes swipeDirection;
 
 
 
 
     void Update ()
     {
-        Detectswipes ();
+        DetectSwipes ();
     }
 
-    public void Detectswipes()
+    public void DetectSwipes()
     {
 
         if (GameManager._instance._state == gameState.levelCompleted || GameManager._instance._state == gameState.levelFailed)
@@ -51,22 +51,22 @@ public class NewSwipeScript : MonoBehaviour
                 {
                     _secondPressPos = t.position;
 
-                    _currentswipes = _secondPressPos - _firstPressPos;
+                    _currentSwipe = _secondPressPos - _firstPressPos;
 
 
-                    if (_currentswipes.magnitude < MinswipesLength)//Swipe length                   
+                    if (_currentSwipe.magnitude < MinswipesLength)//Swipe length                   
                     {
                         if (t.position.x > Screen.width / 2)
                         {
-                            swipesDirection = swipes.tapRight;
+                            swipeDirection = swipes.tapRight;
 
                         }
                         else
                         {
-                            swipesDirection = swipes.tapLeft;
+                            swipeDirection = swipes.tapLeft;
                         }
 
-                    CharacterControl._instance.TakeInputSwipe(swipesDirection);
+                    CharacterControl._instance.TakeInputSwipe(swipeDirection);
 
 
                     return;
@@ -74,28 +74,28 @@ public class NewSwipeScript : MonoBehaviour
 
 
 
-                    _currentswipes.Normalize ();
+                    _currentSwipe.Normalize ();
 
 
-                if (Vector2.Dot(_currentswipes, GetCardinalDirections.Up) > 0.5f) //up or right or left 
+                if (Vector2.Dot(_currentSwipe, GetCardinalDirections.Up) > 0.5f) //up or right or left 
                     {
-                        if (_currentswipes.x > 0.5)
+                        if (_currentSwipe.x > 0.5)
                         {
                             CharacterControl._instance.upAlso = true;
-                            swipesDirection = swipes.right;
+                            swipeDirection = swipes.right;
 
                         }
-                        else if (_currentswipes.x < -0.5)
+                        else if (_currentSwipe.x < -0.5)
                         {
                             CharacterControl._instance.upAlso = true;
-                            swipesDirection = swipes.left;
+                            swipeDirection = swipes.left;
                         }
                         else
                         {
-                            swipesDirection = swipes.up;
+                            swipeDirection = swipes.up;
                         }
 
-                    CharacterControl._instance.TakeInputSwipe(swipesDirection);
+                    CharacterControl._instance.TakeInputSwipe(swipeDirection);
                     CharacterControl._instance.upAlso = false;
 
 
@@ -105,27 +105,27 @@ public class NewSwipeScript : MonoBehaviour
                     }
 
 
-                if (Vector2.Dot(_currentswipes, GetCardinalDirections.Down) > 0.25f)
+                if (Vector2.Dot(_currentSwipe, GetCardinalDirections.Down) > 0.25f)
                     {
-                        swipesDirection = swipes.down; 
-                    CharacterControl._instance.TakeInputSwipe(swipesDirection);
+                        swipeDirection = swipes.down; 
+                    CharacterControl._instance.TakeInputSwipe(swipeDirection);
 
 
                     return;
 
                     }
-                if (Vector2.Dot(_currentswipes, GetCardinalDirections.Left) > 0.25f)
+                if (Vector2.Dot(_currentSwipe, GetCardinalDirections.Left) > 0.25f)
                     {
-                        swipesDirection = swipes.left; 
-                    CharacterControl._instance.TakeInputSwipe(swipesDirection);
+                        swipeDirection = swipes.left; 
+                    CharacterControl._instance.TakeInputSwipe(swipeDirection);
 
                     return;
 
                     }
-                if (Vector2.Dot(_currentswipes, GetCardinalDirections.Right) > 0.25f)
+                if (Vector2.Dot(_currentSwipe, GetCardinalDirections.Right) > 0.25f)
                     {
-                        swipesDirection = swipes.right; 
-                    CharacterControl._instance.TakeInputSwipe(swipesDirection);
+                        swipeDirection = swipes.right; 
+                    CharacterControl._instance.TakeInputSwipe(swipeDirection);
 
                     return;
 
