@@ -34,14 +34,14 @@ public class EnemyCreator : MonoBehaviour {
                chPos - new Vector3(6, y, z),
                Quaternion.identity);
         EnemyCharacter _com = _ob.GetComponent<EnemyCharacter>();
-        EnemyManager.demoCount += 0.5f;
+        EnemyManager.extraDistance += 0.5f;
         _com.strength = hitPower;
         _com.canMoveBackFor = canGoBackFor;
 		_com.weaponIsThere = withWeapon;
         _com._type = _type;
        _com.selectedTextureType = selectedTexture;
         _com.player = CharacterControl._instance.transform;
-        _com.distance = 6 + EnemyManager.demoCount;
+        _com.distance = 6 + EnemyManager.extraDistance;
         _com.waitTime = waitTime;
         _com.selectedWeapon = selectedWeapon;
        

@@ -15,7 +15,7 @@ public class EnemyManager : MonoBehaviour {
     public Texture[] _enemy5;
     public Texture[] _enemy5Shirts;
     public GameObject[] _enemisPrefab;
-    public static float demoCount;
+    public static float extraDistance;
     private void OnEnable()
     {
         if (_instance == null)
@@ -37,7 +37,7 @@ public class EnemyManager : MonoBehaviour {
 	}
     void After()
     {
-        demoCount = 0;
+        extraDistance = 0;
         if (_enemies.Count == 0)
             return;
         if (StaticVariables.tutoShown == "false")
