@@ -5,17 +5,17 @@ using UnityEngine.UI;
 public class DailyBonusScript : MonoBehaviour {
 	void Awake()
 	{
-		if (!PlayerPrefs.HasKey(GlobalVariables._dailyBonusStrin))
+		if (!PlayerPrefs.HasKey(GlobalVariables._dailyBonusDate))
 		{
 			GlobalVariables.isDailyBonusAvaliable = true;
-			PlayerPrefs.SetString(GlobalVariables._dailyBonusStrin, DateTime.Today.ToString());
+			PlayerPrefs.SetString(GlobalVariables._dailyBonusDate, DateTime.Today.ToString());
 			PlayerPrefs.SetInt(GlobalVariables._dailyBonusDaysCount, 1);
 			PlayerPrefs.SetInt(GlobalVariables._dailyBonusClaimed, 0);
 		}
 		else
 		{
 			DateTime currentTime = DateTime.Today;
-			DateTime oldTime = DateTime.Parse(PlayerPrefs.GetString(GlobalVariables._dailyBonusStrin));
+			DateTime oldTime = DateTime.Parse(PlayerPrefs.GetString(GlobalVariables._dailyBonusDate));
 			TimeSpan diffs = currentTime - oldTime;
 
 			int dayCounts = PlayerPrefs.GetInt(GlobalVariables._dailyBonusDaysCount);
@@ -44,7 +44,7 @@ public class DailyBonusScript : MonoBehaviour {
 				GlobalVariables.isDailyBonusAvaliable = true;
 			}
 			
-			PlayerPrefs.SetString(GlobalVariables._dailyBonusStrin, currentTime.ToString());
+			PlayerPrefs.SetString(GlobalVariables._dailyBonusDate, currentTime.ToString());
 			
 			PlayerPrefs.SetInt(GlobalVariables._dailyBonusDaysCount, dayCounts);
 		}

@@ -10,7 +10,7 @@ public class MyGamePrefs
 
 public class GlobalVariables
 {
-	public const string _dailyBonusStrin = "DailyBonusDate";
+	public const string _dailyBonusDate = "DailyBonusDate";
 	public const string _dailyBonusDaysCount = "DailyBonusDaysCount";
 	public const string _dailyBonusClaimed = "DailyBonusClaimed";
 	public static bool isDailyBonusAvaliable;
