@@ -1,5 +1,5 @@
-// One test a job of ../shared/jobs.md, played as the player plays it: the example's scenes, clicks on the
-// handlers the buttons call, touches, and time through frames.
+// One test for each thing the game offers a player, played as the player plays it: the example's scenes,
+// clicks on the handlers the buttons call, touches, and time through frames.
 using System;
 using System.Linq;
 using Prime31;
@@ -10,7 +10,7 @@ using Xunit;
 public class Jobs
 {
 	[Fact]
-	public void J01_SavedProgress()
+	public void SavedProgress()
 	{
 		Game.Start();
 		Assert.Equal("00000000000000000000", PlayerPrefs.GetString("unlockedStars"));
@@ -34,7 +34,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J02_MenuIntro()
+	public void MenuIntro()
 	{
 		Game.Start();
 		Game.Play("wait 1\nclick WelcomeBonus.Claim\nwait 1.1\nclick DailyBonusUIHandler.Claim 1\nwait 2");
@@ -68,7 +68,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J03_MenuPages()
+	public void MenuPages()
 	{
 		Game.Menu(Game.Player(coins: 100));
 		MenuManager menu = MenuManager._instance;
@@ -115,7 +115,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J04_ThemesAndLevels()
+	public void ThemesAndLevels()
 	{
 		Game.Menu(Game.Player(levels: 7, stars: "32000000000000000000"));
 		MenuManager menu = MenuManager._instance;
@@ -157,7 +157,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J05_LoadingScreen()
+	public void LoadingScreen()
 	{
 		Game.Menu(Game.Player(levels: 2));
 		Game.Play("click Buttons.OnPlayClick\nwait 1\nclick Buttons.OnThemesBtn 0\nwait 1\nclick Buttons.OnStartFightButtonClick\nwait 0.3");
@@ -178,7 +178,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J06_Upgrades()
+	public void Upgrades()
 	{
 		Game.Menu(Game.Player(levels: 2, coins: 3000, extra: "s\tunlockedGlouses\t11110\n"));
 		MenuManager menu = MenuManager._instance;
@@ -223,7 +223,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J07_DailyBonus()
+	public void DailyBonus()
 	{
 		Game.Start(prefs: Game.Player(extra: $"s\tDailyBonusDate\t{DateTime.Today.AddDays(-1)}\n"));
 		Game.Play("wait 1.2");
@@ -247,7 +247,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J08_WelcomeBonus()
+	public void WelcomeBonus()
 	{
 		Game.Start();
 		Game.Play("wait 1");
@@ -266,7 +266,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J09_Fight()
+	public void Fight()
 	{
 		Game.Menu(Game.Player());
 		Game.Fight();
@@ -310,7 +310,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J10_LevelComplete()
+	public void LevelComplete()
 	{
 		Game.Menu(Game.Player(levels: 3, coins: 1000));
 		Game.Fight();
@@ -340,7 +340,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J11_LevelFail()
+	public void LevelFail()
 	{
 		Game.Menu(Game.Player(levels: 2));
 		Game.Fight();
@@ -366,7 +366,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J12_SkipLevel()
+	public void SkipLevel()
 	{
 		Game.Menu(Game.Player(levels: 2, coins: 600));
 		Game.Fight();
@@ -391,7 +391,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J13_Tutorial()
+	public void TutorialInFirstFight()
 	{
 		Game.Menu(Game.Player(extra: "s\ttutoComplete\tfalse\n"));
 		Game.Fight();
@@ -410,7 +410,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J14_PauseExitSound()
+	public void PauseExitSound()
 	{
 		Game.Menu(Game.Player(levels: 2));
 		Game.Fight();
@@ -440,7 +440,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J15_RewardedVideos()
+	public void RewardedVideos()
 	{
 		Game.Menu(Game.Player(levels: 2));
 		Game.Play("click Buttons.viewandearn");
@@ -462,7 +462,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J16_Facebook()
+	public void Facebook()
 	{
 		Game.Menu(Game.Player(levels: 2, extra: "s\tunlockedTatoos\t01000\n"));
 		Assert.Equal("Connect", Game.Text("FacebookButton"));
@@ -502,7 +502,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J17_Multiplayer()
+	public void Multiplayer()
 	{
 		Game.Menu(Game.Player(extra: "s\ttutoComplete\tfalse\n"));  // the tutorial not done yet: no tutorial here
 		Game.Play("click Buttons.OnMultiPLayerClick\nwait 1");
@@ -525,7 +525,7 @@ public class Jobs
 	}
 
 	[Fact]
-	public void J18_UiMotionAndSmallScripts()
+	public void UiMotionAndSmallScripts()
 	{
 		Game.Start(prefs: Game.Player(levels: 3, extra: "i\tDailyBonusClaimed\t0\n"));
 		Game.Play("wait 1.1");
