@@ -156,7 +156,7 @@ public class TutoEnemyCharacter : MonoBehaviour {
 					}
 					else if(_kick==kicks.ToCenterPoint)
 					{
-						_hitReact = HitReaction.OncenterPoint;;
+						_hitReact = HitReaction.OncenterPoint;
 					}
 					else
 					{
