@@ -1,6 +1,7 @@
 // One test for each thing the game offers a player, played as the player plays it: the example's scenes,
 // clicks on the handlers the buttons call, touches, and time through frames.
 using System;
+using System.Globalization;
 using System.Linq;
 using Prime31;
 using UnityEngine;
@@ -243,6 +244,15 @@ public class Jobs
 		Game.Play("wait 1.2\nclick DailyBonusUIHandler.Claim 2");
 		Assert.DoesNotContain("DailyBonusPopUp", Game.Pages);
 		Assert.Equal(250, Game.Coins);
+
+		// The phone set to Thai, whose calendar counts other years, before the next launch: still the same day.
+		CultureInfo phone = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+		Game.Start(keepPrefs: true);
+		CultureInfo.CurrentCulture = phone;
+		Game.Play("wait 1.2");
+		Assert.DoesNotContain("DailyBonusPopUp", Game.Pages);
+		Assert.Equal(2, PlayerPrefs.GetInt("DailyBonusDaysCount"));
 		Assert.Equal(0, Engine.Errors);
 	}
 

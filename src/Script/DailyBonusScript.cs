@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using UnityEngine.UI;
 
 public class DailyBonusScript : MonoBehaviour {
@@ -8,14 +9,14 @@ public class DailyBonusScript : MonoBehaviour {
 		if (!PlayerPrefs.HasKey(GlobalVariables._dailyBonusDate))
 		{
 			GlobalVariables.isDailyBonusAvaliable = true;
-			PlayerPrefs.SetString(GlobalVariables._dailyBonusDate, DateTime.Today.ToString());
+			PlayerPrefs.SetString(GlobalVariables._dailyBonusDate, DateTime.Today.ToString(CultureInfo.InvariantCulture));
 			PlayerPrefs.SetInt(GlobalVariables._dailyBonusDaysCount, 1);
 			PlayerPrefs.SetInt(GlobalVariables._dailyBonusClaimed, 0);
 		}
 		else
 		{
 			DateTime currentTime = DateTime.Today;
-			DateTime oldTime = DateTime.Parse(PlayerPrefs.GetString(GlobalVariables._dailyBonusDate));
+			DateTime oldTime = DateTime.Parse(PlayerPrefs.GetString(GlobalVariables._dailyBonusDate), CultureInfo.InvariantCulture);
 			TimeSpan diffs = currentTime - oldTime;
 
 			int dayCounts = PlayerPrefs.GetInt(GlobalVariables._dailyBonusDaysCount);
@@ -44,7 +45,7 @@ public class DailyBonusScript : MonoBehaviour {
 				GlobalVariables.isDailyBonusAvaliable = true;
 			}
 			
-			PlayerPrefs.SetString(GlobalVariables._dailyBonusDate, currentTime.ToString());
+			PlayerPrefs.SetString(GlobalVariables._dailyBonusDate, currentTime.ToString(CultureInfo.InvariantCulture));
 			
 			PlayerPrefs.SetInt(GlobalVariables._dailyBonusDaysCount, dayCounts);
 		}
