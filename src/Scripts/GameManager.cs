@@ -222,7 +222,9 @@ public class GameManager : MonoBehaviour
 		CheckRate ();
 		CheckShare (StaticVariables.selectedLevel);
 
-		AdsManager.myScript.LevelCompAd ( StaticVariables.selectedLevel);
+		if (AdsManager.myScript) {
+			AdsManager.myScript.LevelCompAd ( StaticVariables.selectedLevel);
+		}
         
 	}
 
