@@ -35,6 +35,15 @@ public class Rules
 		Assert.Equal("DailyBonusPopUp", Game.Pages);
 		Game.Play("click DailyBonusUIHandler.Claim 4\nclick DailyBonusUIHandler.Claim 1");
 		Assert.Equal(100, Game.Coins);
+
+		// The sixth day in a row shows its own button, and its 1000 stay the bonus of every day after it.
+		foreach (int count in new[] { 5, 6 })
+		{
+			DayOfBonus(daysAgo: 1, count: count, claimed: 1);
+			Assert.NotNull(Game.Find("ClaimDay6"));
+			Game.Play("click DailyBonusUIHandler.Claim 6");
+			Assert.Equal(1000, Game.Coins);
+		}
 		Assert.Equal(0, Engine.Errors);
 	}
 

@@ -48,13 +48,13 @@ public class DailyBonusUIHandler : MonoBehaviour {
         {
         }
         int count = PlayerPrefs.GetInt(GlobalVariables._dailyBonusDaysCount);
-        if(count > 5)
+        if(count > 6)
         {
-            count = 5;
+            count = 6;
         }
         Debug.Log(" continuousDayCount : " + count);
         _ButtonImg[count-1].gameObject.SetActive(true);
-        _HighLight[count].gameObject.SetActive(true);
+        _HighLight[count-1].gameObject.SetActive(true);
     }
         public void Claim(int _claimBonus)
     {
@@ -113,7 +113,7 @@ public class DailyBonusUIHandler : MonoBehaviour {
                 }
                 break;
             case 6:
-                if (mi_dayCount == 6 && mi_claimed == 0)
+                if (mi_dayCount >= 6 && mi_claimed == 0)
                 {
                      _ButtonImg[5].gameObject.SetActive(false);
                     _dailyBonus.gameObject.SetActive(false);
