@@ -346,6 +346,14 @@ public class Jobs
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.Equal("LevelSelectionPage", Game.Pages);
 		Assert.Equal("4", Game.Text("Level"));
+
+		// Next after a theme's last level opens the themes; a theme picked there shows a level of its own.
+		Game.Menu(Game.Player(levels: 5, extra: "i\tcurrentSelectedGlouse\t4\ni\tcurrentSelectedPower\t4\n"));
+		Game.Fight();
+		Game.Win();
+		Game.Play("click Buttons.LevelCompleteNext\nwait 2\nclick Buttons.OnThemesBtn 0\nwait 1");
+		Assert.Equal("LevelSelectionPage", Game.Pages);
+		Assert.Equal("1", Game.Text("Level"));
 		Assert.Equal(0, Engine.Errors);
 	}
 

@@ -156,6 +156,7 @@ public class MenuManager : MonoBehaviour
 					}
 					
 				}else{
+					gotoLevelSelction = false;
 					OnPlayClick();
 				}
 			AdsManager.ShowGPlusBtn();
