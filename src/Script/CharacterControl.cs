@@ -22,7 +22,7 @@ public class CharacterControl : MonoBehaviour
 
     void OnDisable()
     {
-        if (_instance != null)
+        if (_instance == this)
         {
             _instance = null;
         }
