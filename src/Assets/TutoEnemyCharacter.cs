@@ -146,6 +146,7 @@ public class TutoEnemyCharacter : MonoBehaviour {
 			return;
 		}
 		currentTime = Time.time;
+		gotHit = true;
 		healthVal -= damage;
 		if (healthVal > 0) {
 			{
@@ -174,6 +175,7 @@ public class TutoEnemyCharacter : MonoBehaviour {
 						{
 							target.x = player.transform.position.x + minDistancePlayer;
 						}
+						Invoke ("After1", 0.5f);
 
 				}
 
