@@ -304,6 +304,10 @@ public class Jobs
 		Game.Play("swipe 640 500 640 200");
 		Assert.True(player._self.GetBool("Crouch"));
 
+		// Felled, the picked enemy fades out and is gone within three seconds.
+		for (int i = 0; i < 20 && !picked.GetComponent<Animator>().GetBool("Dead"); i++) Game.Play(tap + "\nwait 0.6");
+		Game.Play("wait 2.8");
+		Assert.False(picked);
 		Game.Win();
 		Game.Play("wait 4");
 		Assert.Equal(gameState.levelCompleted, game._state);

@@ -246,7 +246,7 @@ public class EnemyCharacter : MonoBehaviour {
         {
             mat.color = new Color(0.5f, 0.5f, 0.5f,val);
             val -= Time.deltaTime*2;
-            yield return new WaitForSeconds(0.2f);
+            yield return null;
         }
         Destroy(gameObject);
         if (_type != enemyType._enemy5)
