@@ -557,8 +557,12 @@ public class Jobs
 		Assert.Equal("-400 0 0 0", Shown());
 		Game.Play("click DailyBonusUIHandler.Claim 2\nwait 0.7");  // not today's: the game runs on, the pop-up stays
 		Assert.Equal("0 1 1 1", Shown());
-		foreach (MoveUiBaseCanvas m in motion) m.Reverse();
-		Game.Play("wait 0.7");
+		foreach (MoveUiBaseCanvas m in motion)
+		{
+			m.revTime = 0.2f;  // the way back quicker than the way in
+			m.Reverse();
+		}
+		Game.Play("wait 0.3");
 		Assert.Equal("-400 0 0 0", Shown());
 
 		// Pages come in and go out; store buttons slide in from the left; the strength bar follows its value.

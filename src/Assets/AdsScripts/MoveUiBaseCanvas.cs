@@ -256,19 +256,19 @@ public class MoveUiBaseCanvas : MonoBehaviour
         if (xDir)
         {
             iTween.MoveTo(gameObject, iTween.Hash("x", _valX - addValue, "looptype",
-           loopType, "time", time, "easeType", effectType, "delay", revdelay, "islocal", true));
+           loopType, "time", revTime, "easeType", revEffectType, "delay", revdelay, "islocal", true));
         }
 
         if (yDir)
         {
             iTween.MoveTo(gameObject, iTween.Hash("y", _valY - addValue, "looptype",
-            loopType, "time", time, "easeType", effectType, "delay", revdelay, "islocal", true));
+            loopType, "time", revTime, "easeType", revEffectType, "delay", revdelay, "islocal", true));
         }
 
         if (effect == EffectType.alphaFade || effect == EffectType.clockRadius)
         {
             iTween.ValueTo(gameObject, iTween.Hash("from", 1, "to", 0, "looptype",
-                loopType, "time", time, "easeType", effectType, "delay", revdelay, "onupdate", "ChangeVal"));
+                loopType, "time", revTime, "easeType", revEffectType, "delay", revdelay, "onupdate", "ChangeVal"));
         }
 
         if (effect == EffectType.scale)
