@@ -24,7 +24,7 @@ public class FightingFacts : MonoBehaviour {
     {
         MyGamePrefs.FactNo++;
         MyFact.text = Facts[(MyGamePrefs.FactNo - 1) % Facts.Length];
-        ShareReward = Rewards[Random.Range(0, Rewards.Length-1)];
+        ShareReward = Rewards[Random.Range(0, Rewards.Length)];
         RewarsText.text = "Share and Get        " + ShareReward + "!";
         RewardCollectText.text = "Collect the Reward of\n" + ShareReward ;
     }
