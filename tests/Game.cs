@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -63,7 +64,10 @@ public static class Game
 		"s\tunlockedJackets\t10000\ns\tunlockedGlouses\t00000\ns\tunlockedStrength\t00000\ns\tunlockedTatoos\t00000\n" +
 		"i\tcurrentSelectedJacket\t0\ni\tcurrentSelectedGlouse\t0\ni\tcurrentSelectedPower\t0\ni\tcurrentSelectedTatoo\t5\n" +
 		"s\ttutoComplete\ttrue\ns\tIntroTextShown\ttrue\ns\tClaimWelcomeBonus\ttrue\n" +
-		$"s\tDailyBonusDate\t{DateTime.Today}\ni\tDailyBonusDaysCount\t1\ni\tDailyBonusClaimed\t1\n" + extra;
+		$"s\tDailyBonusDate\t{Day()}\ni\tDailyBonusDaysCount\t1\ni\tDailyBonusClaimed\t1\n" + extra;
+
+	// The date of that many days ago, as the game saves it.
+	public static string Day(int daysAgo = 0) => DateTime.Today.AddDays(-daysAgo).ToString(CultureInfo.InvariantCulture);
 
 	// A run of that player, through the intro (and its slow motion) to the main menu.
 	public static void Menu(string prefs)

@@ -226,7 +226,7 @@ public class Jobs
 	[Fact]
 	public void DailyBonus()
 	{
-		Game.Start(prefs: Game.Player(extra: $"s\tDailyBonusDate\t{DateTime.Today.AddDays(-1)}\n"));
+		Game.Start(prefs: Game.Player(extra: $"s\tDailyBonusDate\t{Game.Day(1)}\n"));
 		Game.Play("wait 1.2");
 		Assert.Equal("DailyBonusPopUp", Game.Pages);
 		Assert.Equal(0, Time.timeScale);

@@ -9,7 +9,7 @@ public class Rules
 {
 	static void DayOfBonus(int daysAgo, int count, int claimed)
 	{
-		Game.Start(prefs: Game.Player(extra: $"s\tDailyBonusDate\t{DateTime.Today.AddDays(-daysAgo)}\ni\tDailyBonusDaysCount\t{count}\ni\tDailyBonusClaimed\t{claimed}\n"));
+		Game.Start(prefs: Game.Player(extra: $"s\tDailyBonusDate\t{Game.Day(daysAgo)}\ni\tDailyBonusDaysCount\t{count}\ni\tDailyBonusClaimed\t{claimed}\n"));
 		Game.Play("wait 1.2");
 	}
 
