@@ -248,8 +248,8 @@ public class Jobs
 		// The phone set to Thai, whose calendar counts other years, before the next launch: still the same day.
 		CultureInfo phone = CultureInfo.CurrentCulture;
 		CultureInfo.CurrentCulture = new CultureInfo("th-TH");
-		Game.Start(keepPrefs: true);
-		CultureInfo.CurrentCulture = phone;
+		try { Game.Start(keepPrefs: true); }
+		finally { CultureInfo.CurrentCulture = phone; }
 		Game.Play("wait 1.2");
 		Assert.DoesNotContain("DailyBonusPopUp", Game.Pages);
 		Assert.Equal(2, PlayerPrefs.GetInt("DailyBonusDaysCount"));
